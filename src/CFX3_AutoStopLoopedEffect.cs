@@ -1,0 +1,29 @@
+using UnityEngine;
+
+[RequireComponent(typeof(ParticleSystem))]
+public class CFX3_AutoStopLoopedEffect : MonoBehaviour
+{
+	public float effectDuration = 2.5f;
+	private float d;
+	
+	/// <summary>
+	/// The timer restarts on every enable, so each use stops after effectDuration seconds.
+	/// </summary>
+	void OnEnable () {
+		d = effectDuration;
+	}
+	
+	void Update () {
+		if (d > 0) {
+			d -= Time.deltaTime;
+			if (d <= 0) {
+				// Stops this system and its children. Any CFX3_Demo_Translate on the object stops
+				// moving too.
+				particleSystem.Stop(true);
+				CFX3_Demo_Translate tr = gameObject.GetComponent<CFX3_Demo_Translate>();
+				if (tr != null)
+					tr.enabled = false;
+			}
+		}
+	}
+}
