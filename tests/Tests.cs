@@ -121,16 +121,20 @@ public class Tests
 	}
 
 	[Fact]
-	public void DailyRewardGrantsOnceADay () {
+	public void MenuShowsTheTotalAndDailyRewardGrantsOnceADay () {
 		Add<MenuSceneLogic>();
 		UILabel label = Label();
 		DailyRewardGranter granter = Add<DailyRewardGranter>();
+		PlayerPrefs.SetInt("coins", 1000);
 		Engine.Frame(Frame);
+		Assert.Equal("1,000", label.text);
 		granter.TryGrant();
+		Engine.Frame(Frame);
+		Assert.NotEqual("6,000", label.text);
 		Play(1.1f);
-		Assert.Equal("5,000", label.text);
+		Assert.Equal("6,000", label.text);
 		granter.TryGrant();
-		Assert.Equal(5000, PlayerPrefs.GetInt("coins"));
+		Assert.Equal(6000, PlayerPrefs.GetInt("coins"));
 	}
 
 	[Fact]
@@ -166,7 +170,9 @@ public class Tests
 		Near(Vector3.zero, ui.transform.localPosition);
 		Play(1.05f);
 		Assert.Equal("+250 coins", mesh.text);
-		Play(4.1f);
+		Play(2);
+		Near(Vector3.zero, ui.transform.localPosition);
+		Play(2.1f);
 		Near(Vector3.up, ui.transform.localPosition);
 	}
 
