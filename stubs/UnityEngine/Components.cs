@@ -79,8 +79,8 @@ namespace UnityEngine
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) {
 			hitInfo = new RaycastHit();
 			float nearest = float.PositiveInfinity;
+			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
 			foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>().Where(b => (layerMask & 1 << b.gameObject.layer) != 0)) {
-				float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
 				Vector3 c = box.transform.position;
 				float[] lo = { c.x - box.size.x / 2, c.y - box.size.y / 2, c.z - box.size.z / 2 };
 				float[] hi = { c.x + box.size.x / 2, c.y + box.size.y / 2, c.z + box.size.z / 2 };

@@ -42,13 +42,9 @@ namespace UnityEngine
 			foreach (MonoBehaviour m in Live()) {
 				if (!m.started && Alive(m)) { m.started = true; m.Send("Start"); }
 			}
-			foreach (MonoBehaviour m in Live()) {
-				if (Alive(m)) m.Send("Update");
-			}
+			Broadcast("Update");
 			Resume(r => r.wait == null ? r.frame < frameCount : r.wait is WaitForSeconds && Time.time >= r.resumeAt);
-			foreach (MonoBehaviour m in Live()) {
-				if (Alive(m)) m.Send("LateUpdate");
-			}
+			Broadcast("LateUpdate");
 			Resume(r => r.wait is WaitForEndOfFrame);
 			List<Object> doomed = destroying.ToList();
 			destroying.Clear();
@@ -67,6 +63,11 @@ namespace UnityEngine
 		}
 
 		static List<MonoBehaviour> Live () { return objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList(); }
+
+		static void Broadcast (string message) {
+			foreach (MonoBehaviour m in Live())
+				if (Alive(m)) m.Send(message);
+		}
 
 		static bool Alive (MonoBehaviour m) { return !m.destroyed && m.enabled && m.gameObject.activeInHierarchy; }
 
