@@ -7,10 +7,14 @@ public class CFX3_AutoStopLoopedEffect : MonoBehaviour
 	private float d;
 	
 	/// <summary>
-	/// The timer restarts on every enable, so each use stops after effectDuration seconds.
+	/// The timer restarts on every enable, so each use stops after effectDuration seconds,
+	/// and a CFX3_Demo_Translate that the last use stopped moves again.
 	/// </summary>
 	void OnEnable () {
 		d = effectDuration;
+		CFX3_Demo_Translate tr = gameObject.GetComponent<CFX3_Demo_Translate>();
+		if (tr != null)
+			tr.enabled = true;
 	}
 	
 	void Update () {

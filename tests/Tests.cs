@@ -256,6 +256,7 @@ public class Tests
 		effect.gameObject.AddComponent<CFX_AutoDestructShuriken>();
 		CFX_AutoDestructShuriken kept = Add<CFX_AutoDestructShuriken>();
 		kept.gameObject.AddComponent<CFX3_AutoStopLoopedEffect>();
+		CFX3_Demo_Translate reused = kept.gameObject.AddComponent<CFX3_Demo_Translate>();
 		kept.OnlyDeactivate = true;
 		Play(2.4f);
 		Assert.True(effect.particleSystem.isPlaying && translate.enabled);
@@ -264,6 +265,8 @@ public class Tests
 		Play(0.6f);
 		Assert.True(effect == null && parent == null);
 		Assert.False(kept == null || kept.gameObject.activeSelf);
+		kept.gameObject.SetActive(true);
+		Assert.True(reused.enabled);
 
 		ParticleSystem system = Add<ParticleSystem>();
 		system.Stop(true);
