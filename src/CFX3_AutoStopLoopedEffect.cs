@@ -4,23 +4,23 @@ using UnityEngine;
 public class CFX3_AutoStopLoopedEffect : MonoBehaviour
 {
 	public float effectDuration = 2.5f;
-	private float d;
+	private float timeLeft;
 	
 	/// <summary>
 	/// The timer restarts on every enable, so each use stops after effectDuration seconds,
 	/// and a CFX3_Demo_Translate that the last use stopped moves again.
 	/// </summary>
 	void OnEnable () {
-		d = effectDuration;
+		timeLeft = effectDuration;
 		CFX3_Demo_Translate tr = gameObject.GetComponent<CFX3_Demo_Translate>();
 		if (tr != null)
 			tr.enabled = true;
 	}
 	
 	void Update () {
-		if (d > 0) {
-			d -= Time.deltaTime;
-			if (d <= 0) {
+		if (timeLeft > 0) {
+			timeLeft -= Time.deltaTime;
+			if (timeLeft <= 0) {
 				// Stops this system and its children. Any CFX3_Demo_Translate on the object stops
 				// moving too.
 				particleSystem.Stop(true);
