@@ -10,14 +10,14 @@ public class CoinLabel : MonoBehaviour
 	private int numCoins;
 	
 	public void Refresh (bool immediate) {
-		int initial = PlayerPrefs.GetInt("coins");
+		int coins = PlayerPrefs.GetInt("coins");
 		// An unchanged total skips both the label write and the tween.
-		if (initial == numCoins) return;
+		if (coins == numCoins) return;
 		if (immediate) {
-			GetComponent<UILabel>().text = initial.ToString("N0", CultureInfo.InvariantCulture);
-			numCoins = initial;
+			GetComponent<UILabel>().text = coins.ToString("N0", CultureInfo.InvariantCulture);
+			numCoins = coins;
 		}
-		else StartCoroutine(TweenCoins(initial));
+		else StartCoroutine(TweenCoins(coins));
 	}
 	
 	/// <summary>
