@@ -60,10 +60,10 @@ public class CameraMovement : MonoBehaviour {
 				CameraStartFOV = camera.fieldOfView;
 			}
 			
-			float gap = length / originalLength;
-			if(gap != 1)
+			float scale = length / originalLength;
+			if(scale != 1)
 			{
-				camera.fieldOfView = Mathf.Clamp(CameraStartFOV / gap, 15, MaxFOV);
+				camera.fieldOfView = Mathf.Clamp(CameraStartFOV / scale, 15, MaxFOV);
 				//now we need to get the original distance difference again
 				ray_1 = Camera.main.ScreenPointToRay(new Vector2(p1x, p1y));
 				if(!Physics.Raycast(ray_1,out hit_1,100,1 << 8))
